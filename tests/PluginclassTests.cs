@@ -22,5 +22,18 @@ namespace Tests
                 Assert.Equal(0, plugin.RunTimeExecute(0, "variables", "state", 0, ref returnVal, ref newval, false));
             Assert.Equal("New value from .Net", newval);
         }
+
+        [Fact]
+        public void BokkieClassRunsWithoutACallback()
+        {
+            var plugin = new BokkieClass();
+            int returnVal = -1;
+            string newval = "";
+
+            Assert.Equal(19, plugin.RunTimeExecute(0, "variables", "state", 0, ref returnVal, ref newval, true));
+            Assert.Equal(0, returnVal);
+            Assert.Equal(0, plugin.RunTimeExecute(0, "variables", "state", 0, ref returnVal, ref newval, false));
+            Assert.Equal("New value from .Net", newval);
+        }
     }
 }

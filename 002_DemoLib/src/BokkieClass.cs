@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 
 namespace DemoLib {
-	[Guid("9C7B484A-EFE1-45B2-ADE6-042601741914")]
+	[Guid("A6EC0E17-F170-4ED9-ABB1-60A22EF90551")]
 	[ComVisible(true)]
 	public class BokkieClass {
 		/// <summary>
@@ -15,13 +15,16 @@ namespace DemoLib {
 		{
 			if (firstiteration)
 			{
-				IntPtr callbackPtr = new IntPtr(callback);
-				RunTimeCallback d = (RunTimeCallback)Marshal.GetDelegateForFunctionPointer(callbackPtr, typeof(RunTimeCallback));
-				d(0, "Initialize");
-				System.Threading.Thread.Sleep(1000);
-				d(50, "Half");
-				System.Threading.Thread.Sleep(1000);
-				d(100, "Finalize");
+				if (callback != 0)
+				{
+					IntPtr callbackPtr = new IntPtr(callback);
+					RunTimeCallback d = (RunTimeCallback)Marshal.GetDelegateForFunctionPointer(callbackPtr, typeof(RunTimeCallback));
+					d(0, "Initialize");
+					System.Threading.Thread.Sleep(1000);
+					d(50, "Half");
+					System.Threading.Thread.Sleep(1000);
+					d(100, "Finalize");
+				}
 				_newValue = "New value from .Net";
 				returnVal = 0;
 				// Only the length returns now; the text itself comes back through newval on a
